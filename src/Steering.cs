@@ -1,0 +1,15 @@
+/*
+ * Empty component with no start or per-frame behaviour.
+ */
+using UnityEngine;
+
+public class Steering : MonoBehaviour {
+
+	void Start () {
+	
+	}
+	
+	void Update () {
+	
+	}
+}
