@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityStandardAssets.Vehicles.Car;
 using System.Collections;
 using UnityEngine.UI;
 
@@ -60,8 +59,7 @@ public class gGame : MonoBehaviour
     private PLeft _m_l;
 
     //Call cars
-    UnityStandardAssets.Vehicles.Car.CarController car1;
-    CarController car2, car3, car4;
+    CarController car1, car2, car3, car4;
     public GameObject[] _bot;
     public bool deathCam;
     
@@ -115,7 +113,7 @@ public class gGame : MonoBehaviour
 
         //find player car
 
-        car1 = GameObject.Find("car4").GetComponent<UnityStandardAssets.Vehicles.Car.CarController>();
+        car1 = GameObject.Find("car4").GetComponent<CarController>();
 
         OstSetup();
         GenerateMission();
