@@ -9,6 +9,7 @@ public class ButtonControl : Control {
 	public bool isPressed = false;
 
 	protected override void Start() {
+		base.Start();
 		ControlRect = new Rect(0, 0, 200f, 200f);
 	}
 

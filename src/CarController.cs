@@ -1,8 +1,8 @@
 /*
  * Drives a car from gGame's pedal and wheel inputs or, for bots, toward the scene object named by
  * botPoint. Update turns input into accel and steer, CarMove sets the wheel colliders' steer
- * angles and torques, and UpdateWheels moves the wheel meshes to match. Every car registers itself
- * as gGame's player in Start, and the player car calls Lose once when it rolls onto its side.
+ * angles and torques, and UpdateWheels moves the wheel meshes to match. The car that is not a bot
+ * registers itself as gGame's player in Start, and calls Lose once when it rolls onto its side.
  */
 using System;
 using UnityEngine;
@@ -69,8 +69,8 @@ public class CarController : MonoBehaviour
 	{
 		if (!isBot) {
 			wheelSteer = GameObject.Find ("wheelSteer2");
+			GameObject.Find ("Camera").GetComponent<gGame> ().player = gameObject;
 		}
-		GameObject.Find ("Camera").GetComponent<gGame> ().player = gameObject;
 		GetComponent<Rigidbody> ().centerOfMass = COM.localPosition;
 		wheels = new WheelData[WColForward.Length+WColBack.Length];
 		for (int i = 0; i <WColForward.Length; i++) {

@@ -74,6 +74,7 @@ public class Control : MonoBehaviour
     protected virtual void Update()
     {
         this.UpdateTouches();
+        this.UpdateMouse();
     }
 
     #endregion

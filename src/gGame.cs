@@ -84,6 +84,7 @@ public class gGame : MonoBehaviour
 
         LoadPlayerData();
         LoadLevel(p_currentLevel);
+        Tutorial();
 
         p_Score = 0;
         p_Cash = 0;
@@ -415,7 +416,8 @@ public class gGame : MonoBehaviour
     void LoadLevel(int id)
     {
         id--;
-        if (id <= level.Length) {
+        if (id < level.Length) {
+            level[id].SetActive(true);
         }
     }
 
@@ -428,14 +430,14 @@ public class gGame : MonoBehaviour
     public void LoadLevelsMenu()
     {
         SetPause(false);
-        Application.LoadLevel(0);
+        Application.LoadLevel(1);
     }
     // This one can retry the level
     public void ReloadLevel()
     {
         SetPause(false);
         Time.timeScale = 1;
-        Application.LoadLevel(1);
+        Application.LoadLevel(2);
     }
 
     /* This is a scenario for game action.
