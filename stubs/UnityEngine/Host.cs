@@ -52,6 +52,7 @@ namespace UnityEngine
 		// Every scene object, inactive ones too.
 		public static GameObject Find (string name) { return scene.Find(g => g.name == name && !g.dead); }
 		public static List<GameObject> Objects () { return scene.FindAll(g => !g.dead); }
+		public static Component[] Components (GameObject g) { return g.components.ToArray(); }
 
 		// Destroys every scene object and runs the scene's builder, then every Awake.
 		public static void Load (int index) {
