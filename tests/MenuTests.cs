@@ -1,0 +1,70 @@
+// Jobs 1 to 4: the menu and the levels screen.
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using static Play;
+
+public class MenuTests
+{
+	[Fact]
+	public void MenuOpensLevelsAndQuits () {
+		Start();
+		Run("click Menu LoadLevels", "frames 1");
+		Assert.Equal(1, Application.loadedLevel);
+		Start();
+		Run("click Menu AppQuit");
+		Assert.True(Host.quit);
+	}
+
+	[Fact]
+	public void LinkButtonOpensTheAddress () {
+		Start();
+		Run("click Menu OpenGameURL https://example.com/taxi");
+		Assert.Equal(1, Logged("open url: https://example.com/taxi"));
+	}
+
+	[Fact]
+	public void LevelsShowSavedStarsAndLockTheRest () {
+		Start();
+		PlayerPrefs.SetInt("lvl1", 3);
+		PlayerPrefs.SetInt("lvl2", 1);
+		Run("click Menu LoadLevels", "frames 2");
+		Assert.Equal("stars3", Get<Image>("Image").sprite.name);
+		GameObject[] btn = Get<gLevels>("Levels").btn;
+		Assert.Equal("stars1", btn[1].transform.FindChild("Image").GetComponent<Image>().sprite.name);
+		Assert.Equal("stars0", btn[2].transform.FindChild("Image").GetComponent<Image>().sprite.name);
+		Assert.Equal("locked", btn[3].transform.FindChild("Image").GetComponent<Image>().sprite.name);
+		Assert.Equal("blocked", btn[3].GetComponent<Image>().sprite.name);
+		Assert.False(btn[3].transform.FindChild("Text").gameObject.activeSelf);
+		Assert.True(btn[2].transform.FindChild("Text").gameObject.activeSelf);
+	}
+
+	// The Dev.status line opens three levels; with one ended, the second is the next to play.
+	[Fact]
+	public void NextLevelGetsNoStarsWhateverIsSaved () {
+		Start();
+		PlayerPrefs.SetInt("lvl2", 3);
+		Run("click Menu LoadLevels", "frames 2");
+		gLevels levels = Get<gLevels>("Levels");
+		typeof(gLevels).GetField("p_endedLevel", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(levels, 1);
+		typeof(gLevels).GetMethod("UpdateStars", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(levels, new object[] { 6 });
+		Assert.Equal("stars0", levels.btn[1].transform.FindChild("Image").GetComponent<Image>().sprite.name);
+		Assert.Equal("blocked", levels.btn[2].GetComponent<Image>().sprite.name);
+	}
+
+	[Fact]
+	public void ChoosingALevelSavesItAndLoadsTheGame () {
+		Start();
+		Run("click Menu LoadLevels", "frames 2", "click Levels LoadGame 4", "frames 1");
+		Assert.Equal(1, Application.loadedLevel);
+		Assert.False(Active("Loading"));
+		Run("click Levels LoadGame 3");
+		Assert.True(Active("Loading"));
+		Assert.Equal(3, PlayerPrefs.GetInt("pclevel"));
+		Run("frames 1");
+		Assert.Equal(2, Application.loadedLevel);
+		Start();
+		Run("click Menu LoadLevels", "frames 2", "click Levels LoadMenu", "frames 1");
+		Assert.Equal(0, Application.loadedLevel);
+	}
+}
