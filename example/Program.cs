@@ -12,14 +12,20 @@ using UnityEngine.UI;
 public static class Program {
 
 	static void Main () {
-		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		Host.echo = true;
 		Start();
 		string line;
-		while (!Host.quit && (line = Console.ReadLine()) != null) Run(line);
+		while (!Host.quit && (line = Console.ReadLine()) != null) {
+			try {
+				Run(line);
+			} catch (Exception e) {
+				Console.WriteLine("bad command: " + line + " (" + e.Message + ")");
+			}
+		}
 	}
 
 	public static void Start () {
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		Host.SetScreen(1280, 720);
 		Scenes.Register();
 		Host.Load(0);
