@@ -110,7 +110,6 @@ namespace UnityEngine
 			Quaternion p = q * new Quaternion(v.x, v.y, v.z, 0) * Inverse(q);
 			return new Vector3(p.x, p.y, p.z);
 		}
-		public override string ToString () { return eulerAngles.ToString(); }
 	}
 
 	public static class Mathf

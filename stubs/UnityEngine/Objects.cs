@@ -21,7 +21,6 @@ namespace UnityEngine
 		public static implicit operator bool (Object o) { return !ReferenceEquals(o, null) && !o.dead; }
 		public override bool Equals (object o) { return ReferenceEquals(this, o); }
 		public override int GetHashCode () { return base.GetHashCode(); }
-		public override string ToString () { return name; }
 
 		public static T Instantiate<T> (T original, Vector3 position, Quaternion rotation) where T : Object {
 			GameObject copy = Clone((GameObject)(Object)original, null);
@@ -176,7 +175,6 @@ namespace UnityEngine
 			set { rotation = Quaternion.Euler(value); }
 		}
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
 		public Vector3 TransformDirection (Vector3 direction) { return rotation * direction; }
 		public void Translate (Vector3 translation) { position += rotation * translation; }
