@@ -6,6 +6,8 @@ using static Play;
 
 public class MenuTests
 {
+	static string Star (GameObject button) { return button.transform.FindChild("Image").GetComponent<Image>().sprite.name; }
+
 	[Fact]
 	public void MenuOpensLevelsAndQuits () {
 		Start();
@@ -31,9 +33,9 @@ public class MenuTests
 		Run("click Menu LoadLevels", "frames 2");
 		Assert.Equal("stars3", Get<Image>("Image").sprite.name);
 		GameObject[] btn = Get<gLevels>("Levels").btn;
-		Assert.Equal("stars1", btn[1].transform.FindChild("Image").GetComponent<Image>().sprite.name);
-		Assert.Equal("stars0", btn[2].transform.FindChild("Image").GetComponent<Image>().sprite.name);
-		Assert.Equal("locked", btn[3].transform.FindChild("Image").GetComponent<Image>().sprite.name);
+		Assert.Equal("stars1", Star(btn[1]));
+		Assert.Equal("stars0", Star(btn[2]));
+		Assert.Equal("locked", Star(btn[3]));
 		Assert.Equal("blocked", btn[3].GetComponent<Image>().sprite.name);
 		Assert.False(btn[3].transform.FindChild("Text").gameObject.activeSelf);
 		Assert.True(btn[2].transform.FindChild("Text").gameObject.activeSelf);
@@ -48,7 +50,7 @@ public class MenuTests
 		gLevels levels = Get<gLevels>("Levels");
 		typeof(gLevels).GetField("p_endedLevel", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(levels, 1);
 		typeof(gLevels).GetMethod("UpdateStars", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(levels, new object[] { 6 });
-		Assert.Equal("stars0", levels.btn[1].transform.FindChild("Image").GetComponent<Image>().sprite.name);
+		Assert.Equal("stars0", Star(levels.btn[1]));
 		Assert.Equal("blocked", levels.btn[2].GetComponent<Image>().sprite.name);
 	}
 
