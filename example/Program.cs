@@ -4,6 +4,7 @@
  */
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Reflection;
 using UnityEngine;
@@ -44,7 +45,9 @@ public static class Program {
 	public static void Run (string line) {
 		string[] w = line.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 		if (w.Length == 0) return;
-		GameObject g = w.Length > 1 ? Host.Find(w[1]) : null;
+		Host.StartPending();
+		List<GameObject> named = w.Length > 1 ? All(w[1]) : new List<GameObject>();
+		GameObject g = named.Count > 0 ? named[0] : null;
 		switch (w[0]) {
 		case "frames":
 			for (int i = int.Parse(w[1]); i > 0 && !Host.quit; i--) Host.Step();
@@ -53,7 +56,7 @@ public static class Program {
 		case "release": Host.Release(w.Length > 1 ? int.Parse(w[1]) : 0); return;
 		case "mouse": Host.Mouse(F(w[1]), F(w[2]), w.Length > 3 ? w[3] : null); return;
 		case "key": Host.Key(w[1]); return;
-		case "axis": Host.Axis(w[1], F(w[2])); return;
+		case "axis": Host.Axis(string.Join(" ", w, 1, w.Length - 2), F(w[w.Length - 1])); return;
 		case "tilt": Host.Tilt(F(w[1])); return;
 		case "show": Show(); return;
 		}
@@ -67,9 +70,21 @@ public static class Program {
 		case "place": g.transform.position = v; break;
 		case "rotate": g.transform.eulerAngles = v; break;
 		case "velocity": g.GetComponent<Rigidbody>().velocity = v; break;
-		case "inspect": Inspect(g); break;
+		case "inspect": foreach (GameObject each in named) Inspect(each); break;
 		default: Console.WriteLine("unknown command: " + line); break;
 		}
+	}
+
+	// Every object of that name, or at that path from a scene object down to a child ("Stop2/mod").
+	static List<GameObject> All (string path) {
+		int slash = path.IndexOf('/');
+		List<GameObject> found = new List<GameObject>();
+		foreach (GameObject o in Host.Objects()) {
+			if (o.name != (slash < 0 ? path : path.Substring(0, slash))) continue;
+			Transform t = slash < 0 ? o.transform : o.transform.FindChild(path.Substring(slash + 1));
+			if (t != null) found.Add(t.gameObject);
+		}
+		return found;
 	}
 
 	// A UI button: the method on the object's components, or else on the object itself (SetActive).

@@ -274,6 +274,9 @@ public static class Scenes {
 		Slider slider = controls.AddComponent<Slider>();
 		slider.orientation = Slider.Orientation.Horizontal; slider.maxValue = 10;
 		slider.ControlRect = new Rect(560, 20, 300, 40);
+		Slider vertical = controls.AddComponent<Slider>();
+		vertical.orientation = Slider.Orientation.Vertical; vertical.maxValue = 10;
+		vertical.ControlRect = new Rect(880, 20, 40, 200);
 		OrbitView orbit = Inactive(Make("ViewCamera", new Vector3(0, 5, -20))).AddComponent<OrbitView>();
 		orbit.target = car4.transform;
 		orbit.state = Control.ControlState.World; orbit.priority = Control.Priority.Middle;

@@ -16,7 +16,6 @@ public class ButtonControl : Control {
 	protected override void Update() {
 		base.Update();
 
-		// With no touch, the flag keeps its last value.
 		if (hasTouches)
 		{
 			if (GetTouch(0).phase == TouchPhase.Began)
@@ -25,6 +24,7 @@ public class ButtonControl : Control {
 			}
 			else isPressed = false;
 		}
+		else isPressed = false;
 	}
 
 	void OnGUI() {

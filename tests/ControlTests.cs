@@ -1,4 +1,5 @@
 // Jobs 22 to 29: the touch and mouse controls.
+using System.Linq;
 using UnityEngine;
 using Xunit;
 using static Play;
@@ -55,6 +56,8 @@ public class ControlTests
 		ButtonControl button = Get<ButtonControl>("Controls");
 		RepeatButtonControl repeat = Get<RepeatButtonControl>("Controls");
 		SmartButton smart = Get<SmartButton>("Controls");
+		Run("touch 100 620", "frames 1", "release", "frames 1");
+		Assert.False(button.isPressed);
 		Run("touch 100 620", "touch 295 645 1", "touch 465 645 2", "frames 1");
 		Assert.True(button.isPressed && repeat.isPressed);
 		Assert.Equal("Down", State(smart));
@@ -106,6 +109,10 @@ public class ControlTests
 		Assert.InRange(wheel.Angle, 1, 85);
 		Run("frames 200");
 		Near(0, wheel.Angle);
+		Run("mouse 1100 560 down", "axis Mouse X 2", "frames 3");
+		Near(-20, wheel.Angle);
+		Run("axis Mouse X 0", "frames 3");
+		Near(-20, wheel.Angle);
 	}
 
 	[Fact]
@@ -145,12 +152,16 @@ public class ControlTests
 	}
 
 	[Fact]
-	public void SliderTakesTheValueUnderTheHeldMouse () {
+	public void SlidersTakeTheClampedValueUnderTheDraggingMouse () {
 		Drive();
-		Slider slider = Get<Slider>("Controls");
+		Slider[] sliders = Host.Components(Find("Controls")).OfType<Slider>().ToArray();
 		Run("mouse 710 680 down", "frames 1");
-		Assert.Equal(5, slider.value);
-		Run("mouse 710 680 up", "mouse 860 600 down", "frames 1");
-		Assert.Equal(5, slider.value);
+		Assert.Equal(5, sliders[0].value);
+		Run("mouse 900 680", "frames 1");
+		Assert.Equal(10, sliders[0].value);
+		Run("mouse 900 680 up", "mouse 860 600 down", "frames 1", "mouse 710 680", "frames 1");
+		Assert.Equal(10, sliders[0].value);
+		Run("mouse 900 600 up", "mouse 900 600 down", "frames 1");
+		Assert.Equal(5, sliders[1].value);
 	}
 }

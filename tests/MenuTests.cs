@@ -57,16 +57,16 @@ public class MenuTests
 	[Fact]
 	public void ChoosingALevelSavesItAndLoadsTheGame () {
 		Start();
-		Run("click Menu LoadLevels", "frames 2", "click Levels LoadGame 4", "frames 1");
-		Assert.Equal(1, Application.loadedLevel);
-		Assert.False(Active("Loading"));
-		Run("click Levels LoadGame 3");
+		Run("click Menu LoadLevels", "frames 1", "click Levels LoadGame 3");
 		Assert.True(Active("Loading"));
 		Assert.Equal(3, PlayerPrefs.GetInt("pclevel"));
 		Run("frames 1");
 		Assert.Equal(2, Application.loadedLevel);
 		Start();
-		Run("click Menu LoadLevels", "frames 2", "click Levels LoadMenu", "frames 1");
+		Run("click Menu LoadLevels", "frames 1", "click Levels LoadGame 4", "frames 1");
+		Assert.Equal(1, Application.loadedLevel);
+		Assert.False(Active("Loading"));
+		Run("click Levels LoadMenu", "frames 1");
 		Assert.Equal(0, Application.loadedLevel);
 	}
 }

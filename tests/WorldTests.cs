@@ -173,6 +173,7 @@ public class WorldTests
 			Assert.True(File.Exists("screenshot3.png"));
 		} finally {
 			Directory.SetCurrentDirectory(was);
+			Directory.Delete(dir, true);
 		}
 	}
 }

@@ -44,21 +44,20 @@ namespace UnityEngine
 		public static void BeginGroup (Rect position) { group = new Vector2(position.x, position.y); }
 		public static void EndGroup () { group = Vector2.zero; }
 
-		// The value under a held mouse button inside the rect, else the value given.
+		// A press that began inside the rect drags while the button is held: the value under the
+		// pointer, clamped to the range. Any other press moves nothing. The value drawn is the one returned.
 		public static float HorizontalSlider (Rect position, float value, float leftValue, float rightValue, GUIStyle slider, GUIStyle thumb) {
+			if (Dragged(position)) value = Mathf.Lerp(leftValue, rightValue, (Pointer(Input.mousePosition).x - position.x) / position.width);
 			Record("hslider", position, value.ToString());
-			Vector2 p;
-			return Held(position, out p) ? leftValue + (p.x - position.x) / position.width * (rightValue - leftValue) : value;
+			return value;
 		}
 		public static float VerticalSlider (Rect position, float value, float topValue, float bottomValue, GUIStyle slider, GUIStyle thumb) {
+			if (Dragged(position)) value = Mathf.Lerp(topValue, bottomValue, (Pointer(Input.mousePosition).y - position.y) / position.height);
 			Record("vslider", position, value.ToString());
-			Vector2 p;
-			return Held(position, out p) ? topValue + (p.y - position.y) / position.height * (bottomValue - topValue) : value;
+			return value;
 		}
-		static bool Held (Rect position, out Vector2 p) {
-			p = new Vector2(Input.mousePosition.x - group.x, Screen.height - Input.mousePosition.y - group.y);
-			return Input.GetMouseButton(0) && position.Contains(p);
-		}
+		static bool Dragged (Rect position) { return Input.GetMouseButton(0) && position.Contains(Pointer(Input.pressedAt)); }
+		static Vector2 Pointer (Vector3 mouse) { return new Vector2(mouse.x - group.x, Screen.height - mouse.y - group.y); }
 	}
 
 	public static class GUIUtility

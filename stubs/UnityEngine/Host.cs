@@ -70,9 +70,7 @@ namespace UnityEngine
 		public static void Step () {
 			Input.BeginFrame();
 			float dt = Time.deltaTime;
-			foreach (Component c in Live(false)) {
-				if (!c.started && Runs(c)) { c.started = true; Call(c, "Start", new object[0]); }
-			}
+			StartPending();
 			if (dt > 0) Physics.Step(dt);
 			Each("Update");
 			foreach (Routine r in routines.ToArray()) {
@@ -98,6 +96,14 @@ namespace UnityEngine
 				int index = loading;
 				loading = -1;
 				Load(index);
+			}
+		}
+
+		// Start, once, for every running component that has not had it; the host calls this before
+		// it hands input on, as the engine handles input only after Start.
+		public static void StartPending () {
+			foreach (Component c in Live(false)) {
+				if (!c.started && Runs(c)) { c.started = true; Call(c, "Start", new object[0]); }
 			}
 		}
 

@@ -24,6 +24,7 @@ namespace UnityEngine
 		public static Touch[] touches { get; private set; } = new Touch[0];
 		public static int touchCount { get { return touches.Length; } }
 		public static Vector3 mousePosition { get; private set; }
+		internal static Vector3 pressedAt;
 		public static Vector3 acceleration { get; private set; }
 		public static bool GetMouseButton (int button) { return held; }
 		public static bool GetMouseButtonDown (int button) { return down; }
@@ -35,7 +36,7 @@ namespace UnityEngine
 			fingers.Clear(); axes.Clear(); keysNext.Clear(); keys.Clear();
 			held = downNext = upNext = down = up = false;
 			touches = new Touch[0];
-			mousePosition = acceleration = Vector3.zero;
+			mousePosition = acceleration = pressedAt = Vector3.zero;
 		}
 		internal static void Touch (int finger, float x, float y) {
 			if (!fingers.TryGetValue(finger, out Finger f) || f.lifted) fingers[finger] = f = new Finger { last = new Vector2(x, y) };
@@ -46,7 +47,7 @@ namespace UnityEngine
 		}
 		internal static void Mouse (float x, float y, string button) {
 			mousePosition = new Vector3(x, y, 0);
-			if (button == "down") { held = true; downNext = true; }
+			if (button == "down") { held = true; downNext = true; pressedAt = mousePosition; }
 			if (button == "up") { held = false; upNext = true; }
 		}
 		internal static void Key (string name) { keysNext.Add(name); }
