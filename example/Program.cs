@@ -46,8 +46,6 @@ public static class Program {
 		string[] w = line.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 		if (w.Length == 0) return;
 		Host.StartPending();
-		List<GameObject> named = w.Length > 1 ? All(w[1]) : new List<GameObject>();
-		GameObject g = named.Count > 0 ? named[0] : null;
 		switch (w[0]) {
 		case "frames":
 			for (int i = int.Parse(w[1]); i > 0 && !Host.quit; i--) Host.Step();
@@ -60,6 +58,8 @@ public static class Program {
 		case "tilt": Host.Tilt(F(w[1])); return;
 		case "show": Show(); return;
 		}
+		List<GameObject> named = w.Length > 1 ? All(w[1]) : new List<GameObject>();
+		GameObject g = named.Count > 0 ? named[0] : null;
 		if (g == null) {
 			Console.WriteLine("unknown command or object: " + line);
 			return;
