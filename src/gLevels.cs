@@ -16,9 +16,6 @@ public class gLevels : MonoBehaviour {
         Debug.Log("Ended levels: ");
         Debug.Log(p_endedLevel);
 
-        // Dev.status
-        p_endedLevel = 3;
-
         UpdateStars(6);
     }
 

@@ -92,6 +92,7 @@ public class GameTests
 		Assert.True(Active("PanelWin") && !Active("PanelGame"));
 		Assert.Equal(0, Time.timeScale);
 		Assert.Equal(2, PlayerPrefs.GetInt("pclevel"));
+		Assert.Equal(2, PlayerPrefs.GetInt("pelevel"));
 		Assert.Equal(game.p_Time > 70 ? 2 : 1, PlayerPrefs.GetInt("lvl2"));
 	}
 

@@ -30,6 +30,7 @@ public class MenuTests
 		Start();
 		PlayerPrefs.SetInt("lvl1", 3);
 		PlayerPrefs.SetInt("lvl2", 1);
+		PlayerPrefs.SetInt("pelevel", 2);
 		Run("click Menu LoadLevels", "frames 2");
 		Assert.Equal("stars3", Get<Image>("Image").sprite.name);
 		GameObject[] btn = Get<gLevels>("Levels").btn;
@@ -41,15 +42,14 @@ public class MenuTests
 		Assert.True(btn[2].transform.FindChild("Text").gameObject.activeSelf);
 	}
 
-	// The Dev.status line opens three levels; with one ended, the second is the next to play.
+	// The saved progress decides: with one level ended, the second is the next to play.
 	[Fact]
 	public void NextLevelGetsNoStarsWhateverIsSaved () {
 		Start();
 		PlayerPrefs.SetInt("lvl2", 3);
+		PlayerPrefs.SetInt("pelevel", 1);
 		Run("click Menu LoadLevels", "frames 2");
 		gLevels levels = Get<gLevels>("Levels");
-		typeof(gLevels).GetField("p_endedLevel", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(levels, 1);
-		typeof(gLevels).GetMethod("UpdateStars", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(levels, new object[] { 6 });
 		Assert.Equal("stars0", Star(levels.btn[1]));
 		Assert.Equal("blocked", levels.btn[2].GetComponent<Image>().sprite.name);
 	}
@@ -57,16 +57,21 @@ public class MenuTests
 	[Fact]
 	public void ChoosingALevelSavesItAndLoadsTheGame () {
 		Start();
+		PlayerPrefs.SetInt("pelevel", 2);
 		Run("click Menu LoadLevels", "frames 1", "click Levels LoadGame 3");
 		Assert.True(Active("Loading"));
 		Assert.Equal(3, PlayerPrefs.GetInt("pclevel"));
+		Assert.Equal(2, PlayerPrefs.GetInt("pelevel"));
 		Run("frames 1");
 		Assert.Equal(2, Application.loadedLevel);
 		Start();
-		Run("click Menu LoadLevels", "frames 1", "click Levels LoadGame 4", "frames 1");
+		Run("click Menu LoadLevels", "frames 1", "click Levels LoadGame 2", "frames 1");
 		Assert.Equal(1, Application.loadedLevel);
 		Assert.False(Active("Loading"));
 		Run("click Levels LoadMenu", "frames 1");
 		Assert.Equal(0, Application.loadedLevel);
+		PlayerPrefs.SetInt("pelevel", 3);
+		Run("click Menu LoadLevels", "frames 1", "click Levels LoadGame 4", "frames 1");
+		Assert.Equal(1, Application.loadedLevel);
 	}
 }

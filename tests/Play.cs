@@ -17,9 +17,11 @@ static class Play
 		foreach (string line in lines) Program.Run(line);
 	}
 
-	// Menu, levels, then the game at that level, paused on its first tutorial panel.
+	// Menu, levels, then the game at that level, paused on its first tutorial panel; the levels
+	// before it are saved as ended, so it is open.
 	public static gGame Level (int n) {
 		Start();
+		PlayerPrefs.SetInt("pelevel", n - 1);
 		Run("click Menu LoadLevels", "frames 2", "click Levels LoadGame " + n, "frames 2");
 		return Get<gGame>("Camera");
 	}
