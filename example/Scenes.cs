@@ -180,7 +180,7 @@ public static class Scenes {
 
 		Make("AdsManager").AddComponent<AdsManager>();
 		Make("CamPoint1", new Vector3(10, 5, 10)).tag = "cam";
-		Make("CamPoint2", new Vector3(50, 5, 50)).tag = "cam";
+		Make("CamPoint2", new Vector3(40, 5, 10)).tag = "cam";
 
 		// A bot car driving between targets "1" and "2".
 		CarController bot = Car("BotCar", new Vector3(60, 1, -60), "Untagged");

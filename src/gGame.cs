@@ -387,13 +387,13 @@ public class gGame : MonoBehaviour
             Vector3 pos = Vector3.zero;
 
             /* Closest camera point
-             * to this object */
+             * to the given object */
 
             foreach (var item in objs)
             {
-                if((transform.position - item.transform.position).magnitude < dens)
+                if((trans.position - item.transform.position).magnitude < dens)
                 {
-                    dens = (transform.position - item.transform.position).magnitude;
+                    dens = (trans.position - item.transform.position).magnitude;
                     pos = item.transform.position;
                 } 
             }

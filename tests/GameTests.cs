@@ -136,11 +136,12 @@ public class GameTests
 		Assert.Equal(2, Logged("scene 2"));
 	}
 
+	// The camera point beside the pickup is the one nearest the body; the other is nearer the camera.
 	[Fact]
 	public void RunningSomeoneOverLosesAfterTheDeathCamera () {
 		gGame game = Drive();
 		Transform pickup = Get<Arrow>("arrow").tar;
-		Vector3 camera = Find("Camera").transform.position, point = Find("CamPoint1").transform.position;
+		Vector3 camera = Find("Camera").transform.position, point = Find("CamPoint2").transform.position;
 		Run("place car4 " + At(pickup.position + new Vector3(-6, 1, 0)), "velocity car4 10 0 0", "frames 25");
 		Assert.True(game.deathCam);
 		Assert.Null(Find("Passenger(Clone)"));
@@ -148,6 +149,7 @@ public class GameTests
 		Assert.False(Active("PanelLose"));
 		Transform cam = Find("Camera").transform, body = Find("Ragdoll(Clone)").transform;
 		Assert.True((cam.position - point).magnitude < (camera - point).magnitude - 5);
+		Near(1, Vector3.Dot((cam.position - camera).normalized, (point - camera).normalized));
 		Near(1, Vector3.Dot(cam.forward, (body.position - cam.position).normalized));
 		Run("frames 40");
 		Assert.True(Active("PanelLose"));
