@@ -209,15 +209,15 @@ public class CarController : MonoBehaviour
 				steer = (_game.m_wheel) * step_m;
 				wheelSteer.transform.localRotation = Quaternion.Euler (new Vector3 (0, WColForward [0].steerAngle * 6f, 0));
 		}
-		if (!canMove) {
-			GetComponent<Rigidbody>().velocity = new Vector3(GetComponent<Rigidbody>().velocity.x, GetComponent<Rigidbody>().velocity.y, 0f);
-		}
 		if (brake > 0) {
 			brake--;
 				}
 		CarMove (accel, steer);
 		UpdateWheels ();
 				}
+		if (!canMove) {
+			GetComponent<Rigidbody>().velocity = new Vector3(GetComponent<Rigidbody>().velocity.x, GetComponent<Rigidbody>().velocity.y, 0f);
+		}
 	}
 
 	public void Brake()
@@ -227,7 +227,7 @@ public class CarController : MonoBehaviour
 
 	void UpdateWheels ()
 	{
-		float f = Time.fixedDeltaTime;
+		float f = Time.deltaTime;
 		int i = 0;
 		foreach (WheelData d in wheels)
 		{

@@ -175,7 +175,7 @@ public class gGame : MonoBehaviour
             string st="";
             int mss = (int)((myTimer % 1) * 100);
 
-            st = p_Time + ":" + mss;
+            st = p_Time + ":" + mss.ToString("00");
             step_text_1.text = "Pick up your first passenger. You have " + st + 
                                 " to get this mission done. The pickup point is " +
                                 "marked red on the map, the yellow arrow shows you " +
@@ -218,7 +218,7 @@ public class gGame : MonoBehaviour
             string st="";
             int mss = (int)((myTimer % 1) * 100);
 
-            st = p_Time + ":" + mss;
+            st = p_Time + ":" + mss.ToString("00");
 
             step_text_2.text = "You need to get your passenger to destination point. "+
                                 "You have " + st + " to complete this mission. Go!";
@@ -246,7 +246,7 @@ public class gGame : MonoBehaviour
             string st="";
             int mss = (int)((myTimer % 1) * 100);
 
-            st = p_Time + ":" + mss;
+            st = p_Time + ":" + mss.ToString("00");
             step_text_3.text = "Good job! You got $10. Move to the next pickup point.";
 
             tutorialStep++;
@@ -301,7 +301,7 @@ public class gGame : MonoBehaviour
             string st="";
             int mss = (int)((myTimer % 1) * 100);
 
-            st = p_Time + ":" + mss;
+            st = p_Time + ":" + mss.ToString("00");
 
             textTime.GetComponent<Text>().text = "Time: "+st;
         }
