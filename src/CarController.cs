@@ -9,7 +9,7 @@ using UnityEngine;
 
 public class CarController : MonoBehaviour
 {
-	int ii;
+	int frame;
 	public bool isBot;
 	public int botPoint;
 	public Vector3 botPT;
@@ -80,10 +80,10 @@ public class CarController : MonoBehaviour
 			wheels [i+WColForward.Length] = SetupWheels(wheelsB[i], WColBack[i]);
 		}
 
-		GameObject go1 = GameObject.Find("Camera");
+		GameObject cameraObject = GameObject.Find("Camera");
 
-		if (go1 != null) {
-			_game = go1.GetComponent<gGame>();
+		if (cameraObject != null) {
+			_game = cameraObject.GetComponent<gGame>();
 		}
 
 		if (isBot) {
@@ -109,8 +109,8 @@ public class CarController : MonoBehaviour
 		accel *= 0.8f;
 
 		if (isBot) {
-			ii++;
-			if (ii % 8 == 0) {
+			frame++;
+			if (frame % 8 == 0) {
 				// Stuck check on sampled frames: speed under 1 raises stayCounter and moving
 				// lowers it; at 40 the bot reverses for 20 samples with a random full steer.
 				if (GetComponent<Rigidbody>().velocity.magnitude < 1) {
@@ -122,8 +122,6 @@ public class CarController : MonoBehaviour
 				}
 				ff.transform.LookAt (botPT);
 				float ang;
-				ang = ff.transform.rotation.eulerAngles.y - transform.rotation.eulerAngles.y;
-				Vector3 dir = ff.transform.position;
 				Vector2 v1 = new Vector2 (transform.forward.x, transform.forward.z);
 				v1 = v1.normalized / v1.normalized.magnitude;
 				Vector2 v2 = new Vector2 (ff.transform.forward.normalized.x, ff.transform.forward.normalized.z);
@@ -182,11 +180,11 @@ public class CarController : MonoBehaviour
 		} else {
 			// Normalises roll to 0–360; 70–110 or 250–290 degrees means the car lies on its side,
 			// and deathFlag keeps Lose to one call.
-			if (ii % 20 == 0 && !deathFlag) {
-					float gg = (transform.rotation.eulerAngles).z;
-					for (; gg < 0f;gg+=360f);
-					for (; gg > 360f;gg-=360f);
-					if ((gg > 70f && gg < 110f) || (gg > 250f && gg < 290f)) {
+			if (frame % 20 == 0 && !deathFlag) {
+					float roll = transform.rotation.eulerAngles.z;
+					for (; roll < 0f;roll+=360f);
+					for (; roll > 360f;roll-=360f);
+					if ((roll > 70f && roll < 110f) || (roll > 250f && roll < 290f)) {
 							_game.Lose();
 							deathFlag = true;
 					}
@@ -227,7 +225,6 @@ public class CarController : MonoBehaviour
 
 	void UpdateWheels ()
 	{
-		float f = Time.deltaTime;
 		int i = 0;
 		foreach (WheelData d in wheels)
 		{
@@ -241,7 +238,7 @@ public class CarController : MonoBehaviour
 				localPos.y = d.wheelStartPos.y - wheelOffset;
 			}
 			d.wheelTransform.localPosition = localPos;
-			d.rotation = Mathf.Repeat (d.rotation + f * d.col.rpm * 360f / 60f, 360f);
+			d.rotation = Mathf.Repeat (d.rotation + Time.deltaTime * d.col.rpm * 360f / 60f, 360f);
 			if (i < 2) {
 				d.wheelTransform.localRotation = Quaternion.Euler (d.rotation, d.col.steerAngle, 90);
 				i++;
