@@ -2,12 +2,12 @@ using UnityEngine;
 
 public class peoples : MonoBehaviour {
 
-    Animator _a;
+    Animator animator;
 
     int _t;
     bool anim = true;
 
-    Transform p;
+    Transform boardingPoint;
 
     GameObject car;
 
@@ -15,30 +15,30 @@ public class peoples : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-        _a = GetComponent<Animator>();
-        _a.speed = 1;
+        animator = GetComponent<Animator>();
+        animator.speed = 1;
         _t = Random.Range(0, 10);
 
-        p = GameObject.Find("ppoint").transform;
+        boardingPoint = GameObject.Find("ppoint").transform;
 
         car = GameObject.Find("car4");
 	}
 	
 	// Update is called once per frame
 	void Update () {
-        float dist = (p.position - transform.position).magnitude;
+        float dist = (boardingPoint.position - transform.position).magnitude;
 
         if (dist < 8)
         {
             if (car.GetComponent<Rigidbody>().velocity.magnitude < 1)
             {
-                _a.speed = 1;
+                animator.speed = 1;
 
-                transform.LookAt(p.position);
+                transform.LookAt(boardingPoint.position);
 
-                Vector3 ro = transform.rotation.eulerAngles;
+                Vector3 angles = transform.rotation.eulerAngles;
 
-                transform.rotation = Quaternion.Euler(new Vector3(0, ro.y, 0));
+                transform.rotation = Quaternion.Euler(new Vector3(0, angles.y, 0));
 
                 transform.position += 2 * transform.forward * Time.deltaTime;
 
@@ -50,12 +50,12 @@ public class peoples : MonoBehaviour {
             }
             else
             {
-                _a.speed = 0;
+                animator.speed = 0;
             }
         }
         else
         {
-            _a.speed = 0;
+            animator.speed = 0;
         }
 	}
 
@@ -64,9 +64,9 @@ public class peoples : MonoBehaviour {
 			if (coll.rigidbody.velocity.magnitude > 5) { 
                 if (doll != null)
                 {
-                    GameObject _d = (GameObject)Instantiate(doll, transform.position, transform.rotation);
+                    GameObject body = (GameObject)Instantiate(doll, transform.position, transform.rotation);
 
-                    GameObject.Find("Camera").GetComponent<gGame>().DeathCam(_d.transform);
+                    GameObject.Find("Camera").GetComponent<gGame>().DeathCam(body.transform);
 
                     Destroy(gameObject);
                 }
