@@ -38,7 +38,7 @@ public class gGame : MonoBehaviour
 
     public GameObject[] level;  //Levels objects
     public GameObject player;   //Player prefab
-    int tt, playerPos = 4;  //Timer, Position of car
+    int frame, playerPos = 4;  //Frame count, Position of car
 
     public float moveUp, moveDown, moveRot;
     
@@ -50,13 +50,13 @@ public class gGame : MonoBehaviour
     //Car control vars
     public float m_lpedal, m_rpedal, m_wheel, m_r, m_l;
 
-    private PedalLeft _m_pl;
-    private PedalRight _m_pr;
-    private Transmission _m_t;
-    private WheelControl _m_wh;
+    private PedalLeft pedalLeft;
+    private PedalRight pedalRight;
+    private Transmission transmission;
+    private WheelControl wheelControl;
 
-    private PRight _m_r;
-    private PLeft _m_l;
+    private PRight steerRight;
+    private PLeft steerLeft;
 
     //Call cars
     CarController car1, car2, car3, car4;
@@ -75,7 +75,7 @@ public class gGame : MonoBehaviour
     int p_currentLevel = 1; //PLayer's current level
     int p_maxLevel = 6; //Max levels
     private bool lvlEnder;
-    Transform pppoint;
+    Transform targetStop;
 
     void Start()
     {
@@ -104,11 +104,11 @@ public class gGame : MonoBehaviour
         }
 
         //get control scripts
-        _m_pl = GetComponent<PedalLeft>();
-        _m_pr = GetComponent<PedalRight>();
-        _m_t = GetComponent<Transmission>();
+        pedalLeft = GetComponent<PedalLeft>();
+        pedalRight = GetComponent<PedalRight>();
+        transmission = GetComponent<Transmission>();
 
-        _m_wh = GetComponent<WheelControl>();
+        wheelControl = GetComponent<WheelControl>();
 
         Debug.Log("p_currentLevel@" + p_currentLevel);
 
@@ -116,7 +116,7 @@ public class gGame : MonoBehaviour
 
         car1 = GameObject.Find("car4").GetComponent<CarController>();
 
-        OstSetup();
+        StopsSetup();
         GenerateMission();
         AddCash(0);
 
@@ -136,7 +136,7 @@ public class gGame : MonoBehaviour
 	// This function is dedicated to disabling all objects
 	// at the start of the game. Because it can be active
 	// by default in inspector.
-	private void OstSetup () {
+	private void StopsSetup () {
         foreach (var item in sto) {
             item.GetComponent<Sto>().SetAct(false);
         }
@@ -163,7 +163,7 @@ public class gGame : MonoBehaviour
 
         Instantiate(this.peoples, pos, sto[rn].transform.rotation);
 
-        pppoint = sto[rn].transform;
+        targetStop = sto[rn].transform;
 
         /* Tutorial part regarding to current step
          * It speaks for itself */
@@ -207,7 +207,7 @@ public class gGame : MonoBehaviour
         sto[rn].GetComponent<Sto>().isEnd = true;
         GameObject.Find("arrow").GetComponent<Arrow>().tar = sto[rn].transform;
 
-        pppoint = sto[rn].transform;
+        targetStop = sto[rn].transform;
 
         /* Tutorial part regarding to current step
          * It speaks for itself */
@@ -231,7 +231,7 @@ public class gGame : MonoBehaviour
         AddCash (10);
         curPP = 0;
 
-        Instantiate(peoplesStay, pppoint.position + new Vector3(0,-1.5f,0), pppoint.rotation);
+        Instantiate(peoplesStay, targetStop.position + new Vector3(0,-1.5f,0), targetStop.rotation);
         
         foreach (var item in sto) {
             item.GetComponent<Sto>().SetAct(false);
@@ -272,7 +272,7 @@ public class gGame : MonoBehaviour
     {
         if (!pause)
         {
-            tt++;
+            frame++;
             TimerUpd();
 
             //player control
@@ -293,7 +293,7 @@ public class gGame : MonoBehaviour
             }
         }
 
-        if (tt % 5 == 0)
+        if (frame % 5 == 0)
         {
             MapUpdate();
             p_Time = (int)myTimer;
@@ -310,7 +310,7 @@ public class gGame : MonoBehaviour
     // Does not work
     void CheckGameRules(int id)
     {
-        if (tt % 30 == 0)
+        if (frame % 30 == 0)
         {
         }
     }
@@ -320,7 +320,7 @@ public class gGame : MonoBehaviour
     void MapUpdate()
     {
         car.anchoredPosition = new Vector2 (car1.transform.position.x/5.85f, car1.transform.position.z/6.87f + 8);
-        cartar.anchoredPosition = new Vector2 (pppoint.position.x/5.85f, pppoint.position.z/6.87f + 8);
+        cartar.anchoredPosition = new Vector2 (targetStop.position.x/5.85f, targetStop.position.z/6.87f + 8);
     }
 
     // Scoring thing ;)
@@ -354,14 +354,14 @@ public class gGame : MonoBehaviour
 
     void PlayerMove()
     {
-        m_moveUp = _m_t.moveUp;
+        m_moveUp = transmission.moveUp;
 
-        if(_m_pr.buttonState == PedalRight.ButtonState.Stay)
+        if(pedalRight.buttonState == PedalRight.ButtonState.Stay)
             m_rpedal = 1;
         else
             m_rpedal = 0;
 
-        if(_m_pl.buttonState == PedalLeft.ButtonState.Stay)
+        if(pedalLeft.buttonState == PedalLeft.ButtonState.Stay)
             m_lpedal = 1;
         else
             m_lpedal = 0;
@@ -383,7 +383,7 @@ public class gGame : MonoBehaviour
             deathCam = true;
 
             GameObject[] objs = GameObject.FindGameObjectsWithTag("cam");
-            float dens = 99999f;
+            float nearest = 99999f;
             Vector3 pos = Vector3.zero;
 
             /* Closest camera point
@@ -391,9 +391,9 @@ public class gGame : MonoBehaviour
 
             foreach (var item in objs)
             {
-                if((trans.position - item.transform.position).magnitude < dens)
+                if((trans.position - item.transform.position).magnitude < nearest)
                 {
-                    dens = (trans.position - item.transform.position).magnitude;
+                    nearest = (trans.position - item.transform.position).magnitude;
                     pos = item.transform.position;
                 } 
             }
@@ -517,14 +517,14 @@ public class gGame : MonoBehaviour
     }
     void SetLevelStar(int stars)
     {
-        int todelete = 0;
+        int savedStars = 0;
 
         string key = "lvl" + p_currentLevel;
 
         if (PlayerPrefs.HasKey(key))
         {
-            todelete = PlayerPrefs.GetInt(key);
-            if (todelete < stars)
+            savedStars = PlayerPrefs.GetInt(key);
+            if (savedStars < stars)
             {
                 PlayerPrefs.SetInt(key, stars);
                 Debug.Log("saved stars: ");
