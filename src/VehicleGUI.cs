@@ -10,23 +10,23 @@ public class VehicleGUI : MonoBehaviour {
 	public Texture2D arrow;
 	public Texture2D tachoMeter;
 	public GUISkin TachometerSkin;
-	private int gearst;
+	private int gear;
 	public Texture2D shiftGUI;
 	public Texture2D barShiftGUI;
-	private float thisAngle = -150f;
+	private float needleAngle = -150f;
     
 		
 
 	private void OnGUI()
 	{
-		VehicleControl oMyScript = transform.GetComponent<VehicleControl>();
+		VehicleControl vehicle = transform.GetComponent<VehicleControl>();
 		
-		gearst = oMyScript.currentGear;
+		gear = vehicle.currentGear;
 		// Maps RPM to a needle angle. For example, 3000 RPM gives 3000/20-175 = -25 degrees, and
 		// the 90 degree limit is reached at 5300 RPM.
-		thisAngle = ((oMyScript.motorRPM/20f)-175f);
+		needleAngle = ((vehicle.motorRPM/20f)-175f);
 
-		thisAngle = Mathf.Clamp(thisAngle, -180f, 90f);
+		needleAngle = Mathf.Clamp(needleAngle, -180f, 90f);
 		GUI.color = new Color(1f,1f,1f, 0.5f);
 
 		float fGUIScale = Screen.height/600f;
@@ -35,25 +35,25 @@ public class VehicleGUI : MonoBehaviour {
 		GUI.Label(new Rect(16f * fGUIScale, 16f * fGUIScale, fGUIScale * 250f, fGUIScale * 250f), tachoMeter);
 		// The rotation applies to everything drawn until GUI.matrix is restored, so saving it here
 		// keeps the turn to the needle only.
-		Matrix4x4 svdMatrix= GUI.matrix;
+		Matrix4x4 savedMatrix= GUI.matrix;
 		Vector2 pivot = new Vector2(141f * fGUIScale, 141f * fGUIScale);
 
-		GUIUtility.RotateAroundPivot(thisAngle, pivot);
-		Rect Tilt = new Rect(16f * fGUIScale, 16f * fGUIScale, 250f * fGUIScale, 250f * fGUIScale);
+		GUIUtility.RotateAroundPivot(needleAngle, pivot);
+		Rect needleRect = new Rect(16f * fGUIScale, 16f * fGUIScale, 250f * fGUIScale, 250f * fGUIScale);
 
-		GUI.DrawTexture(Tilt, arrow);
-		GUI.matrix = svdMatrix;
+		GUI.DrawTexture(needleRect, arrow);
+		GUI.matrix = savedMatrix;
 
 		GUI.skin = TachometerSkin;
 		// When moving, a positive gear shows in green and any other gear shows R. At speed 1 or
 		// below, N shows whatever the gear is.
-		if(gearst > 0 && oMyScript.speed > 1f){
+		if(gear > 0 && vehicle.speed > 1f){
 			GUI.color = Color.green;
 
-			GUI.Label(new Rect(175f * fGUIScale, 185 * fGUIScale, 250f * fGUIScale, 250f * fGUIScale), string.Empty + gearst);
+			GUI.Label(new Rect(175f * fGUIScale, 185 * fGUIScale, 250f * fGUIScale, 250f * fGUIScale), string.Empty + gear);
 
 		}else{
-			if(oMyScript.speed > 1f){
+			if(vehicle.speed > 1f){
 				GUI.color = Color.red;
 				GUI.Label(new Rect(175f * fGUIScale, 185 * fGUIScale, 250f * fGUIScale, 250f * fGUIScale), "R");
 
@@ -67,7 +67,7 @@ public class VehicleGUI : MonoBehaviour {
 		// The dim 000 is drawn in the same rect under the yellow speed as a backdrop.
 		GUI.Label(new Rect(110f*fGUIScale, 110f * fGUIScale, 100f * fGUIScale, 35f * fGUIScale),"000");
 		GUI.color = Color.yellow;
-		GUI.Label(new Rect(110f*fGUIScale, 110f * fGUIScale, 100f * fGUIScale, 35f * fGUIScale), ""+(int)oMyScript.speed+"");
+		GUI.Label(new Rect(110f*fGUIScale, 110f * fGUIScale, 100f * fGUIScale, 35f * fGUIScale), ""+(int)vehicle.speed+"");
 		GUI.skin.label.fontSize = (int)(15f*fGUIScale);
 		GUI.Label(new Rect(120f * fGUIScale, 150f * fGUIScale, 100f * fGUIScale, 30f * fGUIScale), "KM/H");
 
