@@ -6,14 +6,14 @@ using UnityEngine;
 public class Arrow : MonoBehaviour {
 	
 	private Transform _car;
-	private int ii;
+	private int frame;
 	public Transform tar;
 	void Start(){
 		_car = GameObject.Find("car4").transform;
 	}
 	void Update () {
-		ii++;
-		if(ii % 7==0)
+		frame++;
+		if(frame % 7==0)
 		if(tar!=null){
 			transform.LookAt(tar.position);
 			// Drops pitch and roll so the arrow stays flat.

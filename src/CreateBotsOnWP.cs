@@ -9,7 +9,7 @@ public class CreateBotsOnWP : MonoBehaviour {
 	public GameObject[] cars;
 	public int k;
 	private GameObject[] wps;
-	private GameObject tg;
+	private GameObject bot;
 	
 	void Start () {
 		wps = GameObject.FindGameObjectsWithTag("WP");
@@ -18,8 +18,8 @@ public class CreateBotsOnWP : MonoBehaviour {
 			// values 0 to 3); k of 1 or less never spawns.
 			if(Random.Range(0,k)==1) {
 				// The 10-unit lift is undone by Car.Update, which pins y to 0 each frame.
-				tg = Instantiate(cars[Random.Range(0,cars.Length)],wp.transform.position+new Vector3(0,10,0),wp.transform.rotation) as GameObject;
-				tg.GetComponent<Car>().current_wp = wp.transform;
+				bot = Instantiate(cars[Random.Range(0,cars.Length)],wp.transform.position+new Vector3(0,10,0),wp.transform.rotation) as GameObject;
+				bot.GetComponent<Car>().current_wp = wp.transform;
 			}
 		}
 		

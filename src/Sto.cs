@@ -10,7 +10,7 @@ public class Sto : MonoBehaviour {
 	Transform _car;
 	public bool isStart=false;
 	public bool isEnd=false;
-	int ii;
+	int frame;
 	void Start () {
 		_car = GameObject.Find("car4").transform;
 	}
@@ -18,16 +18,16 @@ public class Sto : MonoBehaviour {
 	/// <summary>
 	/// Hiding the marker also clears both flags, so the stop stays idle until it is flagged again.
 	/// </summary>
-	public void SetAct(bool _a){
-			transform.FindChild("mod").gameObject.SetActive(_a);
-		if(!_a){
+	public void SetAct(bool active){
+			transform.FindChild("mod").gameObject.SetActive(active);
+		if(!active){
 			isStart=false;
 			isEnd=false;
 		}
 	}
 	void Update () {
-		ii++;
-		if(ii%10 == 0){
+		frame++;
+		if(frame%10 == 0){
 			
 		
 			if(_car.GetComponent<Rigidbody>().velocity.magnitude<=1.5f){

@@ -17,7 +17,7 @@ public class Transmission : Control
     public float ButtonSize;
     public float OffSet;
     public float BottomPadding;
-    int tmp;
+    int releasedFrames;
     bool HovOff;
 
     //State of th ebutton
@@ -39,7 +39,7 @@ public class Transmission : Control
         this.ControlRect = new Rect(px, py, sx, sy);
 
         moveUp = true;
-        tmp = 0;
+        releasedFrames = 0;
     }
 
     protected override void Update()
@@ -68,15 +68,15 @@ public class Transmission : Control
 
             if (buttonState == Transmission.ButtonState.Stay)
             {
-                if (tmp > 5)
+                if (releasedFrames > 5)
                 {
-                    tmp = 0;
+                    releasedFrames = 0;
                     moveUp = !moveUp;
                 }
             }
             else
             {
-                tmp += 1;
+                releasedFrames += 1;
             }
         }
     }
