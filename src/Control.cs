@@ -163,7 +163,7 @@ public class Control : MonoBehaviour
     {
         get
         {
-            return this.touchCount > 0 ? true : false;
+            return this.touchCount > 0;
         }
     }
 

@@ -77,8 +77,6 @@ public class WheelControl : Control
 
     private void UpdateWheel(Vector2 position, Vector2 delta)
     {
-        delta.x *=1;
-        delta.y *=1;
         // Check whether we are at the top or the bottom 
         // of the wheel
         if (position.y>this.ControlRect.center.y)
