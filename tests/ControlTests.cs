@@ -1,4 +1,4 @@
-// Jobs 22 to 29: the touch and mouse controls.
+// The touch and mouse controls.
 using System.Linq;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// Jobs 5 to 12: a level from its start to its end.
+// A level from its start to its end.
 using UnityEngine;
 using Xunit;
 using static Play;

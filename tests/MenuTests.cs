@@ -1,4 +1,4 @@
-// Jobs 1 to 4: the menu and the levels screen.
+// The menu and the levels screen.
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;

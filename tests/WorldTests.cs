@@ -1,4 +1,4 @@
-// Jobs 13 to 21: the taxi, bots, traffic, walkers, pickups and the car's gauges.
+// The taxi, bots, traffic, walkers, pickups and the car's gauges.
 using System.IO;
 using UnityEngine;
 using Xunit;
